@@ -67,8 +67,8 @@ namespace Renvaren.Controls.DetailView
 
 		public override Font Font
 		{
-			get {return m_textBox.Font;}
-			set	{m_textBox.Font = value;}
+			get {return base.Font;}
+			set	{base.Font = value;}
 		}
 
 		public HorizontalAlignment	TextAlign
@@ -227,6 +227,7 @@ namespace Renvaren.Controls.DetailView
 
 		protected override void OnGotFocus(EventArgs e)
 		{
+			base.OnGotFocus(e);
 			m_textBox.Focus();
 			m_textBox.SelectionStart = 0;
 			m_textBox.SelectionLength = m_textBox.Text.Length;
