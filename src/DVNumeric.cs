@@ -156,7 +156,7 @@ namespace Renvaren.Controls.DetailView
 			}
 		}
 
-		protected virtual void OnValueChanged(EventArgs eventg)
+		protected virtual void OnValueChanged(EventArgs e)
 		{
 			if(!m_bChanging)
 			{
